@@ -61,8 +61,8 @@ namespace Mrx.Plugin
 
         public static ulong LoftSolid(ref ulong firstProfile, int count)
         {
-            var profiles = Drawing.Read(ref firstProfile, count).SelectMany(id => Drawing.Objects[id].Vertices);
-            return Drawing.Add("solid", profiles.ToArray());
+            var vertices = Drawing.Read(ref firstProfile, count).SelectMany(id => Drawing.Objects[id].Vertices);
+            return Drawing.Add("solid", vertices.ToArray());
         }
 
         public static void ObjectDelete(ulong id)
