@@ -103,7 +103,7 @@ namespace DrawMethod_GB
                  // after the solid has already been built.
                  Color color = (Color)new WebColorConverter().ConvertFromString(s["color"]);
 
-                 Tools.SetObjectColor(columnID, (int)color.R, ((int)color.G), (int)(color.B));
+                 Tools.SetObjectColor(columnID, color.R, color.G, color.B);
 
              });
         }
