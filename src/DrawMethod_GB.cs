@@ -87,7 +87,7 @@ namespace DrawMethod_GB
                  // The solid is rotated about the origin before it is moved, so the bearing turns
                  // it in place rather than swinging it around the target point.
                  CCreateObject.ObjectTransform_Z(columnID, beiPianJiao);
-                 CCreateObject.ObjectMove(columnID, default(Mrx.Plugin.Point), new Mrx.Plugin.Point(cx, cy, cz));
+                 CCreateObject.ObjectMove(columnID, default(Point), new Point(cx, cy, cz));
 
                  foreach (var item in s)
                  {
