@@ -78,7 +78,7 @@ namespace DrawMethod_GB
                  var polylineID2 = CCreateObject.CreatePline(ref point2[0], point2.Length, true);
 
                  ulong[] polylineIDs = new ulong[] { polylineID1, polylineID2 };
-                 var columnID = CCreateObject.LoftSolid(ref polylineIDs[0], polylineIDs.Length);
+                 var solidID = CCreateObject.LoftSolid(ref polylineIDs[0], polylineIDs.Length);
                  // Once the loft exists, the profile polylines are deleted so only the solid
                  // remains.
                  CCreateObject.ObjectDelete(polylineID1);
@@ -86,16 +86,16 @@ namespace DrawMethod_GB
 
                  // The solid is rotated about the origin before it is moved, so the bearing turns
                  // it in place rather than swinging it around the target point.
-                 CCreateObject.ObjectTransform_Z(columnID, beiPianJiao);
-                 CCreateObject.ObjectMove(columnID, default(Point), new Point(cx, cy, cz));
+                 CCreateObject.ObjectTransform_Z(solidID, beiPianJiao);
+                 CCreateObject.ObjectMove(solidID, default(Point), new Point(cx, cy, cz));
 
                  foreach (var item in s)
                  {
-                     Tools.AddXData(columnID, item.Key, item.Value);
+                     Tools.AddXData(solidID, item.Key, item.Value);
                  }
                  foreach (var item in d)
                  {
-                     Tools.AddXData(columnID, item.Key, item.Value.ToString());
+                     Tools.AddXData(solidID, item.Key, item.Value.ToString());
                  }
 
 
@@ -103,7 +103,7 @@ namespace DrawMethod_GB
                  // after the solid has already been built.
                  Color color = (Color)new WebColorConverter().ConvertFromString(s["color"]);
 
-                 Tools.SetObjectColor(columnID, color.R, color.G, color.B);
+                 Tools.SetObjectColor(solidID, color.R, color.G, color.B);
 
              });
         }
